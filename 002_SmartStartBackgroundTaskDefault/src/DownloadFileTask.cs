@@ -1,0 +1,8 @@
+namespace SmartStart.BackgroundTask.Default
+{
+    /// <summary>
+    /// Empty placeholder task with no members or executor behaviour.
+    /// </summary>
+    public class DownloadFileTask
+    { }
+}

@@ -1,0 +1,47 @@
+using System;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+
+namespace SmartStart.Plugin.Interface {
+
+  public static class EntitySerializer {
+    private static readonly IFormatter _formatter;
+
+    static EntitySerializer() {
+      // The binder restricts deserialisation to Entity and Entity[]; any other type in the file
+      // throws.
+      _formatter = new BinaryFormatter { Binder = new EntityBinder() };
+    }
+
+    /// <summary>
+    /// A missing file yields an empty array, but a corrupt file throws.
+    /// </summary>
+    public static Entity[] Deserialize(string filename) {
+      if (!File.Exists(filename))
+        return new Entity[] {};
+      Entity[] entities;
+      using (Stream stream = new FileStream(filename, FileMode.Open)) {
+        entities = (Entity[]) _formatter.Deserialize(stream);
+      }
+      return entities;
+    }
+
+    public static void Serialize(Entity[] entities, string filename) {
+      // FileMode.Create truncates an existing file before writing.
+      using (Stream stream = new FileStream(filename, FileMode.Create)) {
+        _formatter.Serialize(stream, entities);
+      }
+    }
+
+    private sealed class EntityBinder : SerializationBinder {
+      public override Type BindToType(string assemblyName, string typeName) {
+        if (typeName == typeof (Entity).FullName)
+          return typeof (Entity);
+        if (typeName == typeof (Entity[]).FullName)
+          return typeof (Entity[]);
+        throw new SerializationException("Unexpected type in entity file: " + typeName);
+      }
+    }
+  }
+}

@@ -1,0 +1,7 @@
+namespace SmartStart.Plugin.Interface.Task
+{
+    public interface ITaskExecutor
+    {
+        void Execute(TaskExecuteInfo taskExecuteInfo);
+    }
+}
