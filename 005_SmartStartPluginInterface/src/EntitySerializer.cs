@@ -5,8 +5,21 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 namespace SmartStart.Plugin.Interface {
 
-  public static class EntitySerializer {
+  public class EntitySerializer {
     private static readonly IFormatter _formatter;
+    private readonly string _filename;
+
+    public EntitySerializer(string filename) {
+      _filename = filename;
+    }
+
+    public Entity[] Deserialize() {
+      return Deserialize(_filename);
+    }
+
+    public void Serialize(Entity[] entities) {
+      Serialize(entities, _filename);
+    }
 
     static EntitySerializer() {
       // The binder restricts deserialisation to Entity and Entity[]; any other type in the file

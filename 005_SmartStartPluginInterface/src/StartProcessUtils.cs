@@ -18,8 +18,8 @@ namespace SmartStart.Plugin.Interface {
     static StartProcessUtils() {
       IEPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles),
         @"Internet Explorer\iexplore.exe");
-      // Explorer is taken from the parent of the system folder.
-      ExplorerPath = Path.Combine(Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System)).FullName, @"explorer.exe");
+      // Explorer is taken from the Windows folder.
+      ExplorerPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Windows), @"explorer.exe");
       CMDPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.System), @"cmd.exe");
       #region Init SSConsolePath
 

@@ -44,8 +44,7 @@ public static class AutoRunManagement
 
 	private static string CleanUp(string appName)
 	{
-		var di = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.Startup));
-		var path = Path.Combine(di.FullName, appName + ".lnk");
+		var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Startup), appName + ".lnk");
 		// File.Delete does not throw when the file is absent, so unregistering twice is harmless.
 		File.Delete(path);
 		return path;

@@ -57,7 +57,7 @@ namespace SmartStart
                     FirstRunOnThisComputer = !File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.SendTo),
                         @"SmartStart.lnk"));
 
-                    ShortcutUtil.CreateInStartup(Consts.AppName, Settings.AutoRun);
+                    AutoRunManagement.Manage(Consts.AppName, Settings.AutoRun);
                     ShortcutUtil.CreateInSendTo(Consts.AppName);
 
                     Application.EnableVisualStyles();
