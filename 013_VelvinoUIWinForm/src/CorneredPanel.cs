@@ -50,7 +50,7 @@ namespace Velvino.UI.WinForm
         /// Hides the base property; only this value is painted, and it must be a Bitmap or the cast
         /// in CreateBgBrush throws.
         /// </summary>
-        public Image BackgroundImage
+        public new Image BackgroundImage
         {
             get
             {
