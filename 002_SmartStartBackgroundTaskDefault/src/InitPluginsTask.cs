@@ -17,7 +17,7 @@ namespace SmartStart.BackgroundTask.Default
             InitPlguinsTaskExecuteInfo rawTaskExecuteInfo = (InitPlguinsTaskExecuteInfo)taskExecuteInfo;
 
             PluginManager.LoadFromFolders<SmartStart.Plugin.Interface.IPlugin>(rawTaskExecuteInfo.PluginFolders, "*.dll", false, true, true);
-            IPlugin[] plugins = PluginManager.GetPlugins<SmartStart.Plugin.Interface.IPlugin>(false);
+            var plugins = PluginManager.GetPlugins<SmartStart.Plugin.Interface.IPlugin>(false);
             foreach (IPlugin plugin in plugins)
                 plugin.Init();
 

@@ -6,11 +6,18 @@ using Velvino.PInvoke;
 namespace Velvino.UI.WinForm
 {
     /// <summary>
-    /// Tray icon that shows balloons with a NotifyInfoFlags icon.
+    /// Tray icon that shows balloons with a NotifyInfoFlags icon. It may be driven from any thread:
+    /// every change runs on the thread that created it, which runs the message loop.
     /// </summary>
     public class NotifyIconEx
     {
         private readonly NotifyIcon _notifyIcon = new NotifyIcon();
+        private readonly Control _owner = new Control();
+
+        public NotifyIconEx()
+        {
+            _owner.CreateControl();
+        }
 
         public event EventHandler DoubleClick
         {
@@ -21,19 +28,19 @@ namespace Velvino.UI.WinForm
         public Icon Icon
         {
             get { return _notifyIcon.Icon; }
-            set { _notifyIcon.Icon = value; }
+            set { Run(delegate { _notifyIcon.Icon = value; }); }
         }
 
         public bool Visible
         {
             get { return _notifyIcon.Visible; }
-            set { _notifyIcon.Visible = value; }
+            set { Run(delegate { _notifyIcon.Visible = value; }); }
         }
 
         public ContextMenu ContextMenu
         {
             get { return _notifyIcon.ContextMenu; }
-            set { _notifyIcon.ContextMenu = value; }
+            set { Run(delegate { _notifyIcon.ContextMenu = value; }); }
         }
 
         /// <summary>
@@ -41,7 +48,7 @@ namespace Velvino.UI.WinForm
         /// </summary>
         public void ShowBalloon(string title, string text, NotifyInfoFlags type)
         {
-            _notifyIcon.ShowBalloonTip(5000, title, text, (ToolTipIcon)type);
+            Run(delegate { _notifyIcon.ShowBalloonTip(5000, title, text, (ToolTipIcon)type); });
         }
 
         /// <summary>
@@ -49,8 +56,16 @@ namespace Velvino.UI.WinForm
         /// </summary>
         public void Remove()
         {
-            _notifyIcon.Visible = false;
-            _notifyIcon.Dispose();
+            Run(delegate
+                    {
+                        _notifyIcon.Visible = false;
+                        _notifyIcon.Dispose();
+                    });
+        }
+
+        private void Run(MethodInvoker action)
+        {
+            _owner.Invoke(action);
         }
     }
 }

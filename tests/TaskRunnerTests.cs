@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using SmartStart.BackgroundTask.Default;
+using SmartStart.BackgroundTask.Interface;
+using SmartStart.Plugin.Interface;
+using Xunit;
+
+namespace SmartStart.Tests
+{
+    public class TaskRunnerTests
+    {
+        [Fact]
+        public void RestoredInitPluginsTaskWritesThePluginIndex()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
+                @"../../out/plugins/SmartStart.Plugin.FileSystemBrowser/SmartStart.Plugin.FileSystemBrowser.dll"),
+                Path.Combine(folder, "SmartStart.Plugin.FileSystemBrowser.dll"));
+
+            TaskContainer container = new TaskContainer();
+            Task task = new Task(typeof(InitPluginsTask));
+            task.ExecuteInfoList.Add(new InitPlguinsTaskExecuteInfo(new[] { folder }));
+            container.TaskList.Add(task);
+            container.Persist();
+
+            using (TaskContainer restored = TaskContainer.Restore())
+            {
+                restored.Execute();
+            }
+
+            Assert.NotEmpty(EntitySerializer.Deserialize(Path.Combine(folder, "SmartStart.Plugin.FileSystemBrowser.ss")));
+            Assert.False(File.Exists("smartstart.task"));
+        }
+
+        [Fact]
+        public void TaskWithUnknownExecutorThrows()
+        {
+            Assert.Throws<ArgumentNullException>(() => new Task("No.Such.Executor,NoSuchAssembly").Execute());
+        }
+    }
+}
