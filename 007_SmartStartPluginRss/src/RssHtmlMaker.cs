@@ -88,7 +88,7 @@ namespace SmartStart.Plugin.Rss
         public int TTL;
         public override string ToString()
         {
-            return Velvino.Util.StringUtils.FormatAntExpression(Velvino.Util.StringUtils.ArrayToCommaDelimitedString(Name,Location,LastUpdatedTime,TTL));
+            return Velvino.Util.StringUtils.FormatAntExpression(Velvino.Util.StringUtils.ArrayToCommaDelimitedString(Name,Location,LastUpdatedTime.ToString(System.Globalization.CultureInfo.InvariantCulture),TTL));
         }
         internal static RssFeedSettings Parse(string str)
         {
@@ -98,7 +98,7 @@ namespace SmartStart.Plugin.Rss
             RssFeedSettings settings = new RssFeedSettings();
             settings.Name = args[0];
             settings.Location = args[1];
-            settings.LastUpdatedTime = DateTime.Parse(args[2]);
+            settings.LastUpdatedTime = DateTime.Parse(args[2], System.Globalization.CultureInfo.InvariantCulture);
             settings.TTL = int.Parse(args[3]);
             return settings;
         }
