@@ -34,6 +34,25 @@ namespace SmartStart.Tests
         }
 
         [Fact]
+        public void StartRunsAFileWithItsArgumentsAndWrapsAFailure()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            string script = Path.Combine(folder, "echo.sh");
+            File.WriteAllText(script, "#!/bin/sh\necho \"$@\" > \"$0.out\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + script).WaitForExit();
+
+            StartProcessUtils.Start(script + " hello there");
+            for (int i = 0; i < 100 && !File.Exists(script + ".out"); i++)
+                System.Threading.Thread.Sleep(50);
+            System.Threading.Thread.Sleep(100);
+            Assert.Equal("hello there", File.ReadAllText(script + ".out").Trim());
+
+            var e = Assert.Throws<ApplicationException>(() => StartProcessUtils.Start("no-such-program", string.Empty));
+            Assert.Contains("no-such-program", e.Message);
+        }
+
+        [Fact]
         public void EntitySerializerReadsBackBothForms()
         {
             string file = Path.GetTempFileName();
