@@ -58,15 +58,24 @@ namespace SmartStart.Plugin.Rss
 
         /// <summary>
         /// Fetches each feed's XML for the Init that follows, then saves the list. A failed fetch
-        /// leaves the dialog open and the settings unsaved.
+        /// is shown and leaves the dialog open and the settings unsaved.
         /// </summary>
         private void buttonOK_Click(object sender, EventArgs e)
         {
+            try
+            {
+                foreach (ListViewItem item in listViewFeeds.Items)
+                    Fetch(((RssFeedSettings)item.Tag).Location);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(string.Format("Fetching the feed failed. \r\n{0}", ex.Message));
+                return;
+            }
             Settings.RssList.Clear();
             foreach (ListViewItem item in listViewFeeds.Items)
             {
                 RssFeedSettings settings = (RssFeedSettings)item.Tag;
-                Fetch(settings.Location);
                 settings.LastUpdatedTime = DateTime.Now;
                 Settings.RssList.Add(settings);
             }
