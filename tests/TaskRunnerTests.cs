@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using SmartStart.BackgroundTask.Default;
 using SmartStart.BackgroundTask.Interface;
+using SmartStart.Plugin.FileSystemBrowserPlugin;
 using SmartStart.Plugin.Interface;
 using Xunit;
 
@@ -14,9 +15,7 @@ namespace SmartStart.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
             Directory.CreateDirectory(folder);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
-                @"../../out/plugins/SmartStart.Plugin.FileSystemBrowser/SmartStart.Plugin.FileSystemBrowser.dll"),
-                Path.Combine(folder, "SmartStart.Plugin.FileSystemBrowser.dll"));
+            File.Copy(typeof(FileSystemBrowserPlugin).Assembly.Location, Path.Combine(folder, "SmartStart.Plugin.FileSystemBrowser.dll"));
 
             TaskContainer container = new TaskContainer();
             Task task = new Task(typeof(InitPluginsTask));
