@@ -108,6 +108,16 @@ namespace SmartStart.Tests
                 Assert.Equal(Color.SteelBlue, panel.HighColor);
                 Assert.Equal(Color.AliceBlue, list.BackColor);
                 Assert.Equal(Color.Black, plain.HighColor);
+
+                // A background picture in an indexed format, as a GIF has, is stretched and painted.
+                var gif = new Bitmap(2, 2, System.Drawing.Imaging.PixelFormat.Format8bppIndexed);
+                plain.Size = new Size(40, 20);
+                plain.BackgroundImage = gif;
+                using (var shot = new Bitmap(40, 20))
+                {
+                    plain.DrawToBitmap(shot, new Rectangle(0, 0, 40, 20));
+                    Assert.Equal(gif.GetPixel(1, 1).ToArgb(), shot.GetPixel(30, 10).ToArgb());
+                }
             }
         }
 

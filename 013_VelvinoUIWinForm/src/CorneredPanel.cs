@@ -207,10 +207,14 @@ namespace Velvino.UI.WinForm
                 // Pixels matching TransparentColor are remapped to the same colour with zero
                 // alpha, so they show through.
                 colorMap.NewColor = Color.FromArgb(0, this.TransparentColor);
-                ImageAttributes imgAttr = new ImageAttributes();
-                imgAttr.SetRemapTable(new ColorMap[] { colorMap });
-                // The picture is stretched to the current panel size on every paint.
-                return new TextureBrush(ResizeBitmap((Bitmap)_bgImage, this.Width, this.Height), this.ClientRectangle, imgAttr);
+                using (ImageAttributes imgAttr = new ImageAttributes())
+                // The picture is stretched to the current panel size on every paint; the brush
+                // keeps its own copy, so the stretched bitmap is released here.
+                using (Bitmap bitmap = ResizeBitmap((Bitmap)_bgImage, this.Width, this.Height))
+                {
+                    imgAttr.SetRemapTable(new ColorMap[] { colorMap });
+                    return new TextureBrush(bitmap, this.ClientRectangle, imgAttr);
+                }
             }
         }
 
@@ -220,19 +224,22 @@ namespace Velvino.UI.WinForm
         /// </summary>
         private static Bitmap ResizeBitmap(Bitmap b, int nWidth, int nHeight)
         {
-            // Reads from a clone so the caller's image is left untouched.
-            Bitmap bitmap = (Bitmap)b.Clone();
-            b = new Bitmap(nWidth, nHeight, bitmap.PixelFormat);
-            double srcWidth = (double)bitmap.Width / (double)nWidth;
-            double srcHeight = (double)bitmap.Height / (double)nHeight;
-            for (int x = 0; x < b.Width; x++)
+            // Reads from a clone so the caller's image is left untouched. The result has the
+            // default 32bpp ARGB format, since SetPixel cannot write an indexed one (e.g. a GIF).
+            using (Bitmap bitmap = (Bitmap)b.Clone())
             {
-                for (int y = 0; y < b.Height; y++)
+                b = new Bitmap(nWidth, nHeight);
+                double srcWidth = (double)bitmap.Width / (double)nWidth;
+                double srcHeight = (double)bitmap.Height / (double)nHeight;
+                for (int x = 0; x < b.Width; x++)
                 {
-                    b.SetPixel(x, y, bitmap.GetPixel((int)Math.Floor(x * srcWidth), (int)Math.Floor(y * srcHeight)));
+                    for (int y = 0; y < b.Height; y++)
+                    {
+                        b.SetPixel(x, y, bitmap.GetPixel((int)Math.Floor(x * srcWidth), (int)Math.Floor(y * srcHeight)));
+                    }
                 }
+                return b;
             }
-            return b;
         }
 
         private static void SetGraphicQuality(Graphics g)
