@@ -58,6 +58,12 @@ namespace SmartStart.Tests
             }
 
             Assert.Equal(new[] { "Note", "note", "notepad", "xnote" }, Names(view));
+            // A query typed while the index reloads sees the whole index.
+            for (int i = 0; i < 300; i++)
+            {
+                hub.LoadEntity(false);
+                Assert.Equal(4, hub.Process("note").Count);
+            }
             Assert.Equal(new[] { "notepad" }, Names(hub.Process("(pad)")));
             Assert.Null(hub.Process("%&()"));
         }

@@ -18,7 +18,7 @@ namespace SmartStart
     {
         /// <summary>
         /// The index table shared by all queries. LoadEntity clears and refills it on a thread-pool
-        /// thread.
+        /// thread, so every use locks it.
         /// </summary>
         private DataTable _dtEntities;
 
@@ -54,9 +54,12 @@ namespace SmartStart
                 return null;
             }
 
-            DataView dv = DoProcess(input, this._dtEntities);
-            AppendDynamicSource2DataView(ref dv, input);
-            return dv;
+            lock (_dtEntities)
+            {
+                DataView dv = DoProcess(input, this._dtEntities);
+                AppendDynamicSource2DataView(ref dv, input);
+                return dv;
+            }
         }
 
         /// <summary>
@@ -77,8 +80,11 @@ namespace SmartStart
                 }
 
                 // Clearing first keeps repeated loads from duplicating rows.
-                _dtEntities.Rows.Clear();
-                Entity.Append2DataTable(EntitiesFromFile(), ref _dtEntities);
+                lock (_dtEntities)
+                {
+                    _dtEntities.Rows.Clear();
+                    Entity.Append2DataTable(EntitiesFromFile(), ref _dtEntities);
+                }
             });
         }
 
@@ -90,7 +96,10 @@ namespace SmartStart
         public void AddLaunchEntity(Entity entity)
         {
             // Rows added here are not in the index files, so the next LoadEntity drops them.
-            _dtEntities.Rows.Add(entity.ToObjectArray());
+            lock (_dtEntities)
+            {
+                _dtEntities.Rows.Add(entity.ToObjectArray());
+            }
         }
 
         /// <summary>
@@ -145,8 +154,10 @@ namespace SmartStart
             container.TaskList.Add(t);
             container.Persist();
 
-            System.Diagnostics.Process process = System.Diagnostics.Process.Start(Consts.BackgroundWorkerAppPath);
-            process.WaitForExit();
+            using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(Consts.BackgroundWorkerAppPath))
+            {
+                process.WaitForExit();
+            }
         }
 
         /// <summary>
