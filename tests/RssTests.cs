@@ -16,7 +16,7 @@ namespace SmartStart.Tests
 
         /// <summary>
         /// The plugin reads its feed list once per process from the config beside its dll: two feeds
-        /// on local files, written as the plugin writes them.
+        /// on local files, written as the plugin writes them, and one whose name holds a comma.
         /// </summary>
         static RssTests()
         {
@@ -24,7 +24,7 @@ namespace SmartStart.Tests
             foreach (string name in new[] { "A", "B", "C" })
                 File.WriteAllText(Path.Combine(Folder, name + ".xml"), Rss(name, name + "1", name + "2"));
             File.WriteAllText(ConfigFile, "<configuration><assemblySettings><add key=\"Rss\" value=\"" +
-                string.Format("${{A,{0},12/31/2024 23:00:00,60}}${{B,{1},01/01/0001 00:00:00,5}}", Path.Combine(Folder, "A.xml"), Path.Combine(Folder, "B.xml")) +
+                string.Format("${{A,{0},12/31/2024 23:00:00,60}}${{B, 2,{1},01/01/0001 00:00:00,5}}${{B,{1},01/01/0001 00:00:00,5}}", Path.Combine(Folder, "A.xml"), Path.Combine(Folder, "B.xml")) +
                 "\"/></assemblySettings></configuration>");
         }
 

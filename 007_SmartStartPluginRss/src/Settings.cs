@@ -32,8 +32,14 @@ namespace SmartStart.Plugin.Rss
         private static List<RssFeedSettings> ParseRssFeedSettings(string config)
         {
             var settingList = new List<RssFeedSettings>();
+            // An entry that does not split into its four fields (e.g. a name with a comma) is
+            // skipped, so the other feeds still load.
             foreach (var antExpression in StringUtils.GetAntExpressions(config))
-                settingList.Add(RssFeedSettings.Parse(antExpression));
+            {
+                var settings = RssFeedSettings.Parse(antExpression);
+                if (settings != null)
+                    settingList.Add(settings);
+            }
             return settingList;
         }
 
