@@ -49,6 +49,42 @@ namespace SmartStart.Tests
             }
         }
 
+        [Fact]
+        public void EditingToAnotherRowsNameKeepsBothRows()
+        {
+            using (var form = new Form())
+            using (var selector = new MappingSelector())
+            {
+                form.Controls.Add(selector);
+                form.Show();
+                selector.LoadMappings("a=/x,b=/y");
+                ((ListView)selector.Controls.Find("listViewMappings", true)[0]).Items[1].Selected = true;
+
+                Answer("a", true);
+                CloseMessage();
+                ((Button)selector.Controls["btnModifyMapping"]).PerformClick();
+                Assert.Equal("a=/x,b=/y", selector.GetCommaSplitMappings());
+            }
+        }
+
+        // Closes the next message box as a person would.
+        static void CloseMessage()
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (!form.Modal || form is MappingForm)
+                        continue;
+                    timer.Dispose();
+                    form.Close();
+                    return;
+                }
+            };
+            timer.Start();
+        }
+
         // Answers the next MappingForm as a person would: a name, then OK or Cancel.
         static void Answer(string name, bool ok)
         {

@@ -94,10 +94,14 @@ namespace SmartStart.Plugin.Mappings {
             return a.ToArray();
         }
         /// <summary>
-        /// Remove before add, so keeping the same name does not trip the duplicate check; if the
-        /// new name clashes with another row, the old row is already gone.
+        /// Remove before add, so keeping the same name does not trip the duplicate check; a new
+        /// name that another row already has is rejected and the old row stays.
         /// </summary>
         void UpdateMapping2ListView(string[] mapping, string oriKey) {
+            if (listViewMappings.Items.ContainsKey(mapping[0]) && listViewMappings.Items[mapping[0]].Name != oriKey) {
+                MessageBox.Show("Mapping already exists.");
+                return;
+            }
             listViewMappings.BeginUpdate();
             listViewMappings.Items.RemoveByKey(oriKey);
             AddMapping2ListView(mapping);
