@@ -92,6 +92,8 @@ namespace SmartStart.Tests
             File.WriteAllText(Path.Combine(folder, "readme.dll.txt"), "not a plugin");
 
             PluginManager.LoadFromFolders<IDynamicEntityPlugin>(new[] { folder }, "*.dll", false, false, false);
+            // An assembly loaded for another plugin type stays out of this type's lists.
+            PluginManager.LoadFromFile<IManualConfig>(typeof(SmartStart.Plugin.Mappings.ManualConfig).Assembly.Location);
             var plugins = PluginManager.GetPlugins<IDynamicEntityPlugin>(false);
             Assert.Single(plugins);
             Assert.NotEmpty(plugins[0].Process("ToDo"));
@@ -99,6 +101,8 @@ namespace SmartStart.Tests
 
             PluginManager.UnloadAll<IDynamicEntityPlugin>();
             Assert.Empty(PluginManager.GetPlugins<IDynamicEntityPlugin>(false));
+            Assert.Single(PluginManager.GetPlugins<IManualConfig>(false));
+            PluginManager.UnloadAll<IManualConfig>();
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Velvino.Util;
 
 namespace Velvino.Plugin
@@ -27,9 +28,8 @@ namespace Velvino.Plugin
         public static IEnumerable<T> LoadedPlugins<T>()
         {
             List<T> allPlugins = new List<T>();
-            // Every list entry is cast to IPluginAssembly<T>; an entry loaded with a different T
-            // makes this cast throw.
-            foreach (IPluginAssembly<T> assembly in assemblies)
+            // Only entries loaded for this T are read; entries loaded with a different T are left out.
+            foreach (IPluginAssembly<T> assembly in assemblies.OfType<IPluginAssembly<T>>())
             {
                 allPlugins.AddRange(assembly.Plugins);
             }
@@ -117,7 +117,7 @@ namespace Velvino.Plugin
 		{
             // First match wins; duplicate friendly names are not prevented, so later ones are
             // unreachable here.
-            foreach (IPluginAssembly<T> assembly in assemblies)
+            foreach (IPluginAssembly<T> assembly in assemblies.OfType<IPluginAssembly<T>>())
             {
                 if (StringComparer.InvariantCultureIgnoreCase.Equals(assembly.FriendlyName, friendlyName))
                 {
@@ -168,7 +168,7 @@ namespace Velvino.Plugin
         public static void UnloadAll<T>()
         {
             // Iterates over a copy because each Unload removes entries from the live list.
-            foreach (IPluginAssembly<T> assembly in (ArrayList)assemblies.Clone())
+            foreach (IPluginAssembly<T> assembly in ((ArrayList)assemblies.Clone()).OfType<IPluginAssembly<T>>())
             {
                 Unload<T>(assembly);
             }
