@@ -36,6 +36,9 @@ namespace SmartStart.Tests
         public void TaskWithUnknownExecutorThrows()
         {
             Assert.Throws<ArgumentNullException>(() => new Task("No.Such.Executor,NoSuchAssembly").Execute());
+            // A type that is no task executor is refused before it is created.
+            Assert.Throws<ArgumentException>(() => new Task(typeof(System.Text.StringBuilder)).Execute());
+            Assert.Throws<ArgumentException>(() => new SmartStart.Plugin.Interface.Task.TaskDefinition(typeof(System.Text.StringBuilder), null).Execute());
         }
     }
 }

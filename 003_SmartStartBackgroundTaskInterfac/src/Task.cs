@@ -130,6 +130,9 @@ namespace SmartStart.BackgroundTask.Interface
 		{
 			Type type = Velvino.Util.ReflectionUtils.GetType(_executorTypeName);
             Velvino.Util.CheckUtils.ReqireArgumentNotNull(type, "type");
+            // Only a task executor is created; any other named type is refused before it is built.
+            if (!typeof(ITaskExecutor).IsAssignableFrom(type))
+                throw new ArgumentException("Not a task executor: " + _executorTypeName);
 			return type;
 		}
 		#endregion

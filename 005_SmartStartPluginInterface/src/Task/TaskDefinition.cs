@@ -66,6 +66,9 @@ namespace SmartStart.Plugin.Interface.Task
         {
             Type taskType = ReflectionUtils.GetType(_executorTypeName);
             CheckUtils.ReqireArgumentNotNull(taskType, "ITaskExecutor");
+            // Only a task executor is created; any other named type is refused before it is built.
+            if (!typeof(ITaskExecutor).IsAssignableFrom(taskType))
+                throw new ArgumentException("Not a task executor: " + _executorTypeName);
 
             ITaskExecutor executor = (ITaskExecutor)Activator.CreateInstance(taskType);
             executor.Execute(_info);
