@@ -29,6 +29,8 @@ namespace SmartStart.Tests
             }
 
             Assert.NotEmpty(EntitySerializer.Deserialize(Path.Combine(folder, "SmartStart.Plugin.FileSystemBrowser.ss")));
+            // The task loads each plugin in a domain of its own, never in the caller's.
+            Assert.DoesNotContain(AppDomain.CurrentDomain.GetAssemblies(), a => a.Location.StartsWith(folder));
             Assert.False(File.Exists("smartstart.task"));
         }
 

@@ -4,7 +4,7 @@ using SmartStart.Plugin.Interface;
 
 namespace SmartStart.Plugin.TodoList
 {
-    public class TodoListPlugin : IDynamicEntityPlugin
+    public class TodoListPlugin : MarshalByRefObject, IDynamicEntityPlugin
     {
         PluginMetadata _metadata;
         /// <summary>

@@ -7,11 +7,11 @@ using Velvino.Util;
 namespace Velvino.Plugin
 {
     /// <summary>
-    /// Serializable so the object can be passed across an application domain boundary; the fields
-    /// travel by value, not by proxy.
+    /// Marshalled by reference, so an instance created in another application domain loads and
+    /// scans the plugin there and the caller works through a proxy.
     /// </summary>
     [Serializable()]
-    internal class PluginAssembly<T> : IPluginAssembly<T>, IDisposable
+    internal class PluginAssembly<T> : MarshalByRefObject, IPluginAssembly<T>, IDisposable
     {
         private string _assemblyFilePath = string.Empty;
         private bool _useShadowCopy;

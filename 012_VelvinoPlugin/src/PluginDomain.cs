@@ -10,9 +10,13 @@ namespace Velvino.Plugin
     /// <summary>
     ///  used to load plugin in a seperate app domain
     /// </summary>
-    internal class PluginDomain<T> : IPluginAssembly<T>, IDisposable
+    internal class PluginDomain<T> : MarshalByRefObject, IPluginAssembly<T>, IDisposable
     {
-        private PluginAssembly<T> _assembly;
+        /// <summary>
+        /// A proxy to the object in the new domain, called through the interface: Mono cannot call
+        /// a generic class's interface methods through a proxy of the class.
+        /// </summary>
+        private IPluginAssembly<T> _assembly;
         private AppDomain _domain;
         private bool _useShadowCopy;
 
@@ -86,26 +90,34 @@ namespace Velvino.Plugin
             ads.ApplicationBase = Path.GetDirectoryName(Assembly.GetCallingAssembly().Location);
             ads.PrivateBinPath = ads.ApplicationBase;
             ads.PrivateBinPathProbe = ads.ApplicationBase;
+            ads.PrivateBinPath += ";" + Path.GetDirectoryName(assemblyFile);
 
             // A GUID without dashes keeps each domain name unique, so several domains can coexist.
             _domain = AppDomain.CreateDomain(string.Format("PluginManager.{0}",Guid.NewGuid().ToString().Replace("-",string.Empty)), AppDomain.CurrentDomain.Evidence, ads);
-            _domain.SetupInformation.PrivateBinPath = Path.GetDirectoryName(assemblyFile);
 
             // load the plugin
             string assemblyLocation = GetType().Assembly.Location;
             string typeName = typeof(PluginAssembly<T>).FullName;
-            // PluginAssembly is created inside the new domain, so the plugin load and type scan
-            // happen there, not in the caller's domain.
+            // PluginAssembly is created inside the new domain and marshalled by reference, so the
+            // plugin load and type scan happen there, not in the caller's domain.
             _assembly = (PluginAssembly<T>)_domain.CreateInstanceFromAndUnwrap(assemblyLocation, typeName);
             // Setting Domain triggers an Unload on the empty object before assigning the new
             // domain.
-            _assembly.Domain = _domain;
+            ((PluginAssembly<T>)_assembly).Domain = _domain;
             // ShadowCopy must be copied before LoadAssembly, because it is read during loading.
             _assembly.ShadowCopy = ShadowCopy;
-            _assembly.LoadAssembly(assemblyFile);
+            try
+            {
+                _assembly.LoadAssembly(assemblyFile);
+            }
+            catch
+            {
+                Unload();
+                throw;
+            }
 
             // The handler is attached only after a successful load; if loading throws, no event is
-            // wired.
+            // wired and the new domain is unloaded.
             _assembly.AssemblyFileChanged += new FileSystemEventHandler(assembly_AssemblyFileChanged);
         }
 
