@@ -16,14 +16,19 @@ namespace SmartStart.BackgroundTask.Default
 
             InitPlguinsTaskExecuteInfo rawTaskExecuteInfo = (InitPlguinsTaskExecuteInfo)taskExecuteInfo;
 
-            PluginManager.LoadFromFolders<SmartStart.Plugin.Interface.IPlugin>(rawTaskExecuteInfo.PluginFolders, "*.dll", false, true, true);
-            var plugins = PluginManager.GetPlugins<SmartStart.Plugin.Interface.IPlugin>(false);
-            foreach (IPlugin plugin in plugins)
-                plugin.Init();
-
-            // Every add-on is unloaded right after setup, so nothing loaded by this task stays
-            // available afterwards.
-            PluginManager.UnloadAll<SmartStart.Plugin.Interface.IPlugin>();
+            try
+            {
+                PluginManager.LoadFromFolders<SmartStart.Plugin.Interface.IPlugin>(rawTaskExecuteInfo.PluginFolders, "*.dll", false, true, true);
+                var plugins = PluginManager.GetPlugins<SmartStart.Plugin.Interface.IPlugin>(false);
+                foreach (IPlugin plugin in plugins)
+                    plugin.Init();
+            }
+            finally
+            {
+                // Every add-on is unloaded right after setup, also when one fails, so nothing
+                // loaded by this task stays available afterwards.
+                PluginManager.UnloadAll<SmartStart.Plugin.Interface.IPlugin>();
+            }
         }
     }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using SmartStart.Plugin.Interface;
@@ -17,15 +18,28 @@ namespace SmartStart.Plugin.FileSystemBrowserPlugin
             var entities = new List<Entity>();
             var di = new DirectoryInfo(folder);
 
-            // Folders are added before files, so they are listed first.
-            foreach (var folderName in di.GetDirectories(GetFilter(nameFilter)))
+            // A filter the file system refuses, or a folder that may not be read, also yields no
+            // suggestions.
+            try
             {
-                entities.Add(Entity.CreateExplorerEntity(folderName.Name, folderName.FullName));
-            }
+                // Folders are added before files, so they are listed first.
+                foreach (var folderName in di.GetDirectories(GetFilter(nameFilter)))
+                {
+                    entities.Add(Entity.CreateExplorerEntity(folderName.Name, folderName.FullName));
+                }
 
-            foreach (var fileName in di.GetFiles(GetFilter(nameFilter)))
+                foreach (var fileName in di.GetFiles(GetFilter(nameFilter)))
+                {
+                    entities.Add(Entity.CreateFileEntity(fileName.Name, fileName.FullName));
+                }
+            }
+            catch (ArgumentException)
             {
-                entities.Add(Entity.CreateFileEntity(fileName.Name, fileName.FullName));
+                return Entity.EmptyArray;
+            }
+            catch (UnauthorizedAccessException)
+            {
+                return Entity.EmptyArray;
             }
 
             return entities.ToArray();

@@ -162,8 +162,8 @@ namespace SmartStart.Plugin.Shortcut
 
         /// <summary>
         /// A target that is a folder or does not exist fails File.Exists and is dropped. The
-        /// extension test is a substring search in the raw setting text, so ".exe" passes when the
-        /// setting is ".exe,.bat".
+        /// extension must equal one of the setting's comma-separated entries, so ".exe" passes when
+        /// the setting is ".exe,.bat" and ".ex" or no extension does not.
         /// </summary>
         private static bool CanLaunch(string extensions, WshShortcut shortcut)
         {            
@@ -172,7 +172,7 @@ namespace SmartStart.Plugin.Shortcut
 
 
             FileInfo fi = new FileInfo(shortcut.TargetPath);
-            if (!extensions.Contains(fi.Extension.ToLower()))
+            if (Array.IndexOf(StringUtils.Split(extensions.ToLower(), ",", true, true), fi.Extension.ToLower()) < 0)
                 return false;
 
             return true;

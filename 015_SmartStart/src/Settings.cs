@@ -49,7 +49,8 @@ namespace SmartStart
                 try
                 {
                     // Any conversion failure, including a missing value, falls back to (200, 200).
-                    return (Point)new PointConverter().ConvertFromString(_settings["LastWindowPos"]);
+                    // Read as written below, with a comma whatever the culture's list separator.
+                    return (Point)new PointConverter().ConvertFromInvariantString(_settings["LastWindowPos"]);
                 }
                 catch
                 {

@@ -15,13 +15,18 @@ namespace SmartStart.Plugin.Interface.Task
 
             InitPlguinsTaskExecuteInfo info = (InitPlguinsTaskExecuteInfo)taskExecuteInfo;
 
-            PluginManager.LoadFromFolders<IPlugin>(info.PluginFolders, "*.dll", false, false, false);
-            foreach (IPlugin plugin in PluginManager.GetPlugins<IPlugin>(false))
+            try
             {
-                plugin.Init();
+                PluginManager.LoadFromFolders<IPlugin>(info.PluginFolders, "*.dll", false, false, false);
+                foreach (IPlugin plugin in PluginManager.GetPlugins<IPlugin>(false))
+                {
+                    plugin.Init();
+                }
             }
-
-            PluginManager.UnloadAll<IPlugin>();
+            finally
+            {
+                PluginManager.UnloadAll<IPlugin>();
+            }
         }
 
         #endregion

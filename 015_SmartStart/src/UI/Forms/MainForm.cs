@@ -601,12 +601,14 @@ namespace SmartStart.UI.Forms
         private void ShowInitIcon()
         {
             // A new bitmap is made on each call because ShowAppIcon disposes the previous image.
-            ShowAppIcon(new Bitmap(SmartStart.Resources.Resource.Start.ToBitmap(), 24, 24));
+            using (Bitmap bitmap = SmartStart.Resources.Resource.Start.ToBitmap())
+                ShowAppIcon(new Bitmap(bitmap, 24, 24));
         }
 
         private void ShowErrorIcon()
         {
-            ShowAppIcon(new Bitmap(SmartStart.Resources.Resource.Error.ToBitmap(), 24, 24));
+            using (Bitmap bitmap = SmartStart.Resources.Resource.Error.ToBitmap())
+                ShowAppIcon(new Bitmap(bitmap, 24, 24));
         }
 
         private void ShowAppIcon(Image image)
