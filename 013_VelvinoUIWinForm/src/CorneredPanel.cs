@@ -207,9 +207,9 @@ namespace Velvino.UI.WinForm
                 // Pixels matching TransparentColor are remapped to the same colour with zero
                 // alpha, so they show through.
                 colorMap.NewColor = Color.FromArgb(0, this.TransparentColor);
-                using (ImageAttributes imgAttr = new ImageAttributes())
                 // The picture is stretched to the current panel size on every paint; the brush
                 // keeps its own copy, so the stretched bitmap is released here.
+                using (ImageAttributes imgAttr = new ImageAttributes())
                 using (Bitmap bitmap = ResizeBitmap((Bitmap)_bgImage, this.Width, this.Height))
                 {
                     imgAttr.SetRemapTable(new ColorMap[] { colorMap });
