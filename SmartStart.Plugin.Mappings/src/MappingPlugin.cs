@@ -62,7 +62,7 @@ namespace SmartStart.Plugin.Mappings {
             List<Entity> a = new List<Entity>(nvc.Count);
             foreach (string key in nvc) {
                 Entity entity = Entity.CreateFromString(key, nvc[key]);
-                entity.Priority = 0;
+                entity.Priority = (int)EntityPriority.High;
                 a.Add(entity);
             }
             return a.ToArray();

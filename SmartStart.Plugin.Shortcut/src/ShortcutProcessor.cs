@@ -110,7 +110,7 @@ namespace SmartStart.Plugin.Shortcut
         private static Entity CreateEntity(WshURLShortcut shortcut)
         {
             Entity entity = Entity.CreateIExploreEntity(FormatShortcutName(shortcut.FullName), shortcut.TargetPath, GetIcon(shortcut.FullName));
-            entity.Priority = 2;
+            entity.Priority = (int)EntityPriority.Low;
             return entity;
         }
 

@@ -90,7 +90,7 @@ namespace SmartStart.UI.Forms
                         }
                         break;
                     }
-                case 1125:
+                case (int)Consts.WM_ReBuildIndex:
                     {
                         //second instance is starting
                         _sourcehub.LoadEntity(true);
@@ -634,7 +634,7 @@ namespace SmartStart.UI.Forms
 
             // reset the window in a proper position
             Top = lastWndTop > Screen.PrimaryScreen.Bounds.Height - Y ? Y : lastWndTop;
-            Left = lastWndLeft > Screen.PrimaryScreen.Bounds.Width - Y ? Y : lastWndLeft;
+            Left = lastWndLeft > Screen.PrimaryScreen.Bounds.Width - X ? X : lastWndLeft;
 
             LoadSkin(Settings.Skin);
 
