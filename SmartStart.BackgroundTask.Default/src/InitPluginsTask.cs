@@ -18,16 +18,15 @@ namespace SmartStart.BackgroundTask.Default
 
             try
             {
-                PluginManager.LoadFromFolders<SmartStart.Plugin.Interface.IPlugin>(rawTaskExecuteInfo.PluginFolders, "*.dll", false, true, true);
-                var plugins = PluginManager.GetPlugins<SmartStart.Plugin.Interface.IPlugin>(false);
-                foreach (IPlugin plugin in plugins)
+                PluginManager.LoadFromFolders<IPlugin>(rawTaskExecuteInfo.PluginFolders, "*.dll", false, true, true);
+                foreach (IPlugin plugin in PluginManager.GetPlugins<IPlugin>(false))
                     plugin.Init();
             }
             finally
             {
                 // Every add-on is unloaded right after setup, also when one fails, so nothing
                 // loaded by this task stays available afterwards.
-                PluginManager.UnloadAll<SmartStart.Plugin.Interface.IPlugin>();
+                PluginManager.UnloadAll<IPlugin>();
             }
         }
     }

@@ -33,11 +33,9 @@ namespace SmartStart.Plugin.Interface {
     public static Entity[] Deserialize(string filename) {
       if (!File.Exists(filename))
         return new Entity[] {};
-      Entity[] entities;
       using (Stream stream = new FileStream(filename, FileMode.Open)) {
-        entities = (Entity[]) _formatter.Deserialize(stream);
+        return (Entity[]) _formatter.Deserialize(stream);
       }
-      return entities;
     }
 
     public static void Serialize(Entity[] entities, string filename) {

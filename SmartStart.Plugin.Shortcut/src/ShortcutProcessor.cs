@@ -40,10 +40,7 @@ namespace SmartStart.Plugin.Shortcut
         /// </summary>
         public static void Reset()
         {
-            lnkProcessor = null;
             lnkProcessor = new LnkProcessor();
-
-            urlProcessor = null;
             urlProcessor = new UrlProcessor();
         }
 
@@ -80,7 +77,7 @@ namespace SmartStart.Plugin.Shortcut
         /// </summary>
         protected static string FormatShortcutName(string oldName)
         {
-            return System.IO.Path.GetFileNameWithoutExtension(oldName);
+            return Path.GetFileNameWithoutExtension(oldName);
 
         }
     }
@@ -188,7 +185,7 @@ namespace SmartStart.Plugin.Shortcut
             // "\notepad.exe".
             if (path.Contains("%"))
             {
-                foreach(System.Text.RegularExpressions.Match match in System.Text.RegularExpressions.Regex.Matches(path, "%\\w+%"))
+                foreach(Match match in Regex.Matches(path, "%\\w+%"))
                 {
                     string variableName = match.Value.Substring(1, match.Value.Length - 2);
                     string variableValue = Environment.GetEnvironmentVariable(variableName);

@@ -29,8 +29,8 @@ namespace SmartStart.Plugins
             _metadata = new PluginMetadata(thisAssembly);
 
             // Get the entity index filename from the dll path
-            _indexFilename = System.IO.Path.Combine(
-                System.IO.Path.GetDirectoryName(thisAssembly.Location),
+            _indexFilename = Path.Combine(
+                Path.GetDirectoryName(thisAssembly.Location),
                 Entity.GetEntityIndexFileName(_metadata.Name)
                 );
         }

@@ -242,7 +242,7 @@ namespace SmartStart
 
             foreach (IDynamicEntityPlugin dynamicPlugin in _dynamicPlugins)
             {
-                Entity.Append2DataTable((dynamicPlugin as IDynamicEntityPlugin).Process(input), ref dt);
+                Entity.Append2DataTable(dynamicPlugin.Process(input), ref dt);
             }
 
             dv = new DataView(dt);

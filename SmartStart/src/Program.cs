@@ -76,9 +76,9 @@ namespace SmartStart
 
                 string action = args[0];
 
-                Velvino.Plugin.PluginManager.LoadFromFolders<IManualConfig>(new string[] { Consts.PluginsDirectory },
+                PluginManager.LoadFromFolders<IManualConfig>(new string[] { Consts.PluginsDirectory },
                     "*.dll", true, false, false);
-                IList<IManualConfig> list = Velvino.Plugin.PluginManager.GetPlugins<IManualConfig>(false);
+                IList<IManualConfig> list = PluginManager.GetPlugins<IManualConfig>(false);
                 // Only the first IManualConfig found is used.
                 if (list.Count == 0)
                 {
@@ -107,7 +107,7 @@ namespace SmartStart
                         return;
                     }
 
-                    Velvino.PInvoke.User32.SendMessage(hWnd, Consts.WM_ReBuildIndex, string.Empty, string.Empty);
+                    User32.SendMessage(hWnd, Consts.WM_ReBuildIndex, string.Empty, string.Empty);
 
                 }
                 finally

@@ -229,8 +229,8 @@ namespace Velvino.UI.WinForm
             using (Bitmap bitmap = (Bitmap)b.Clone())
             {
                 b = new Bitmap(nWidth, nHeight);
-                double srcWidth = (double)bitmap.Width / (double)nWidth;
-                double srcHeight = (double)bitmap.Height / (double)nHeight;
+                double srcWidth = (double)bitmap.Width / nWidth;
+                double srcHeight = (double)bitmap.Height / nHeight;
                 for (int x = 0; x < b.Width; x++)
                 {
                     for (int y = 0; y < b.Height; y++)

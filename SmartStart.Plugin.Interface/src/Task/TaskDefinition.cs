@@ -56,9 +56,7 @@ namespace SmartStart.Plugin.Interface.Task
             using (FileStream stream = new FileStream(TaskDefinitionFile, FileMode.Open))
             {
                 IFormatter formatter = CreateFormatter();
-                TaskDefinition info = formatter.Deserialize(stream) as TaskDefinition;
-
-                return info;
+                return formatter.Deserialize(stream) as TaskDefinition;
             }
         }
 
