@@ -14,11 +14,11 @@ namespace SmartStart.BackgroundTask.Default
             // Any other info type is silently ignored, so a mismatched task does nothing.
             if (!(taskExecuteInfo is InitPlguinsTaskExecuteInfo)) return;
 
-            InitPlguinsTaskExecuteInfo rawTaskExecuteInfo = (InitPlguinsTaskExecuteInfo)taskExecuteInfo;
+            InitPlguinsTaskExecuteInfo info = (InitPlguinsTaskExecuteInfo)taskExecuteInfo;
 
             try
             {
-                PluginManager.LoadFromFolders<IPlugin>(rawTaskExecuteInfo.PluginFolders, "*.dll", false, true, true);
+                PluginManager.LoadFromFolders<IPlugin>(info.PluginFolders, "*.dll", false, true, true);
                 foreach (IPlugin plugin in PluginManager.GetPlugins<IPlugin>(false))
                     plugin.Init();
             }

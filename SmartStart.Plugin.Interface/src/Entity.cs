@@ -57,19 +57,19 @@ namespace SmartStart.Plugin.Interface {
     /// </summary>
     public System.Drawing.Icon GetIcon() {
       System.Drawing.Icon icon = null;
-      string[] ss = StringUtils.Split(IconLocation, ",", true, false);
-      if (ss.Length == 1) {
+      string[] parts = StringUtils.Split(IconLocation, ",", true, false);
+      if (parts.Length == 1) {
         icon = IconHandler.IconFromDirectory(IconLocation, IconSize.Small);
       }
       else {
-        int handle;
+        int index;
         // Any other shape, such as three parts or a non-numeric index, yields no icon and falls
         // through to the fallback.
-        if (ss.Length == 2 &&int.TryParse(ss[1], out handle)) {
-          if (string.IsNullOrEmpty(ss[0]))
-            icon = IconHandler.IconFromFile(TargetPath, IconSize.Small, handle);
+        if (parts.Length == 2 &&int.TryParse(parts[1], out index)) {
+          if (string.IsNullOrEmpty(parts[0]))
+            icon = IconHandler.IconFromFile(TargetPath, IconSize.Small, index);
           else {
-            icon = IconHandler.IconFromFile(ss[0], IconSize.Small, handle);
+            icon = IconHandler.IconFromFile(parts[0], IconSize.Small, index);
           }
         }
       }

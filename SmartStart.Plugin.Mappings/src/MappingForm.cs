@@ -19,11 +19,11 @@ namespace SmartStart.Plugin.Mappings {
         }
 
         /// <summary>
-        /// p[0] is the name, p[1] the target.
+        /// mapping[0] is the name, mapping[1] the target.
         /// </summary>
-        public void LoadMapping(string[] p) {
-            textBoxName.Text = p[0];
-            textBoxTarget.Text = p[1];
+        public void LoadMapping(string[] mapping) {
+            textBoxName.Text = mapping[0];
+            textBoxTarget.Text = mapping[1];
         }
         public string[] GetMapping() {
             return new string[] { textBoxName.Text, textBoxTarget.Text };

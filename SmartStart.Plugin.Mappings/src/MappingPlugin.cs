@@ -59,13 +59,13 @@ namespace SmartStart.Plugin.Mappings {
         static Entity[] CreateEntities() {
             // Reads settings fresh each time, so entries reflect the last saved mappings.
             NameValueCollection nvc = StringUtils.CommaDelimitedEquation2NVCollection(new AssemblySettings()["Mappings"]);
-            List<Entity> a = new List<Entity>(nvc.Count);
+            List<Entity> entities = new List<Entity>(nvc.Count);
             foreach (string key in nvc) {
                 Entity entity = Entity.CreateFromString(key, nvc[key]);
                 entity.Priority = (int)EntityPriority.High;
-                a.Add(entity);
+                entities.Add(entity);
             }
-            return a.ToArray();
+            return entities.ToArray();
         }
     }
 }

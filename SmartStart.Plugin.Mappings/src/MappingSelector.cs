@@ -88,10 +88,10 @@ namespace SmartStart.Plugin.Mappings {
         }
         static string[] ListViewItem2StringArray(ListViewItem item) {
             ListViewItem.ListViewSubItemCollection list = item.SubItems;
-            List<string> a = new List<string>(list.Count);
+            List<string> texts = new List<string>(list.Count);
             foreach (ListViewItem.ListViewSubItem subItem in list)
-                a.Add(subItem.Text);
-            return a.ToArray();
+                texts.Add(subItem.Text);
+            return texts.ToArray();
         }
         /// <summary>
         /// Remove before add, so keeping the same name does not trip the duplicate check; a new
@@ -108,13 +108,13 @@ namespace SmartStart.Plugin.Mappings {
             listViewMappings.EndUpdate();
         }
         /// <summary>
-        /// p[0] is the name and becomes the item key; p[1] is the target shown in the second
-        /// column.
+        /// mapping[0] is the name and becomes the item key; mapping[1] is the target shown in the
+        /// second column.
         /// </summary>
-        void AddMapping2ListView(string[] p) {
-            ListViewItem item = new ListViewItem(p);
-            item.Name = p[0];
-            if (!listViewMappings.Items.ContainsKey(p[0]))
+        void AddMapping2ListView(string[] mapping) {
+            ListViewItem item = new ListViewItem(mapping);
+            item.Name = mapping[0];
+            if (!listViewMappings.Items.ContainsKey(mapping[0]))
                 listViewMappings.Items.Add(item);
             else
                 MessageBox.Show("Mapping already exists.");
@@ -123,9 +123,9 @@ namespace SmartStart.Plugin.Mappings {
         /// Delete and Edit need a selection; New is always enabled.
         /// </summary>
         void UpdateButtonState() {
-            bool b = listViewMappings.SelectedIndices.Count != 0;
-            btnDeleteMapping.Enabled = b;
-            btnModifyMapping.Enabled = b;
+            bool hasSelection = listViewMappings.SelectedIndices.Count != 0;
+            btnDeleteMapping.Enabled = hasSelection;
+            btnModifyMapping.Enabled = hasSelection;
         }
         protected override void Dispose(bool disposing) {
             if (disposing && (components != null))

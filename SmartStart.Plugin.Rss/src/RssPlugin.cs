@@ -52,12 +52,12 @@ namespace SmartStart.Plugin.Rss
             List<Entity> rss = new List<Entity>();
             // A case-insensitive match on the keyword lists every feed; matching a feed name lists
             // that feed's cached items.
-            bool rawInput = StringComparer.InvariantCultureIgnoreCase.Equals(input, KEYWORD);
+            bool isKeyword = StringComparer.InvariantCultureIgnoreCase.Equals(input, KEYWORD);
 
             // Both checks run for each feed, so a feed named like the keyword shows up as a feed
             // entry and also has its items added.
             foreach (RssFeedSettings settings in Settings.RssList) {
-                if (rawInput) {
+                if (isKeyword) {
                     // Feed entries carry an empty target; choosing one is expected to go nowhere,
                     // only the feed's name is shown.
                     rss.Add(new Entity {

@@ -152,9 +152,9 @@ namespace SmartStart.Plugin.Shortcut
             return CreateEntity(shortcut);
         }
 
-        private static Entity CreateEntity(WshShortcut theShortcut)
+        private static Entity CreateEntity(WshShortcut shortcut)
         {
-            return Entity.CreateFileEntity(FormatShortcutName(theShortcut.FullName), ReplaceEnvVar(theShortcut.TargetPath), theShortcut.Arguments, ReplaceEnvVar(theShortcut.IconLocation));
+            return Entity.CreateFileEntity(FormatShortcutName(shortcut.FullName), ReplaceEnvVar(shortcut.TargetPath), shortcut.Arguments, ReplaceEnvVar(shortcut.IconLocation));
         }
 
         /// <summary>

@@ -87,10 +87,10 @@ namespace SmartStart
 
             foreach (string pluginName in pluginsName)
             {
-                string tmp = GetPluginDirectory(pluginName);
-                if (Directory.Exists(tmp))
+                string pluginDirectory = GetPluginDirectory(pluginName);
+                if (Directory.Exists(pluginDirectory))
                 {
-                    list.Add(tmp);
+                    list.Add(pluginDirectory);
                 }
                 else
                 {

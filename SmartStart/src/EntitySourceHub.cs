@@ -147,11 +147,11 @@ namespace SmartStart
             // The task list is persisted before the background worker starts. WaitForExit means
             // the caller continues only after the worker has finished.
             TaskContainer container = new TaskContainer();
-            Task t = new Task(typeof(InitPluginsTask));
-            t.Name = "SmartStart is re-building index...";
-            t.ExecuteInfoList.Add(new InitPlguinsTaskExecuteInfo(Consts.GetPluginsDirectory(Settings.Plugins)));
+            Task task = new Task(typeof(InitPluginsTask));
+            task.Name = "SmartStart is re-building index...";
+            task.ExecuteInfoList.Add(new InitPlguinsTaskExecuteInfo(Consts.GetPluginsDirectory(Settings.Plugins)));
 
-            container.TaskList.Add(t);
+            container.TaskList.Add(task);
             container.Persist();
 
             using (System.Diagnostics.Process process = System.Diagnostics.Process.Start(Consts.BackgroundWorkerAppPath))

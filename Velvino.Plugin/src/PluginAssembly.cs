@@ -106,8 +106,8 @@ namespace Velvino.Plugin
                     {
                         // Instances are created in _domain, so in an isolated domain the caller
                         // receives proxies; any type that fails to construct is silently left out.
-                        T p = (T)_domain.CreateInstanceFromAndUnwrap(assembly.Location, type.FullName);
-                        _plugins.Add(p);
+                        T plugin = (T)_domain.CreateInstanceFromAndUnwrap(assembly.Location, type.FullName);
+                        _plugins.Add(plugin);
                     }
                     catch (Exception) { }
                 }

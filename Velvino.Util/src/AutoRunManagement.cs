@@ -29,9 +29,9 @@ public static class AutoRunManagement
 		var shell = new WshShell();
 		var link = (IWshShortcut)shell.CreateShortcut(lnkPath);
 		// The shortcut targets the entry executable's location.
-		var ePath = Assembly.GetEntryAssembly().Location;
-		link.TargetPath = ePath;
-		link.WorkingDirectory = Path.GetDirectoryName(ePath);
+		var entryPath = Assembly.GetEntryAssembly().Location;
+		link.TargetPath = entryPath;
+		link.WorkingDirectory = Path.GetDirectoryName(entryPath);
 		link.Description = "SmartStart";
 		link.IconLocation = ",0";
 		link.Save();

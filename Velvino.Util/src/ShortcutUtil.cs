@@ -12,11 +12,11 @@ public static class ShortcutUtil
 	/// </summary>
 	public static void CreateInSendTo(string appName)
 	{
-		var ePath = Assembly.GetEntryAssembly().Location;
+		var entryPath = Assembly.GetEntryAssembly().Location;
 		var link = (IWshShortcut)new WshShell().CreateShortcut(
 			Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.SendTo), appName + ".lnk"));
-		link.TargetPath = ePath;
-		link.WorkingDirectory = Path.GetDirectoryName(ePath);
+		link.TargetPath = entryPath;
+		link.WorkingDirectory = Path.GetDirectoryName(entryPath);
 		link.Description = appName;
 		link.Save();
 	}

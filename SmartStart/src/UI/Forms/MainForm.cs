@@ -310,8 +310,8 @@ namespace SmartStart.UI.Forms
             // Only the text before the selection is used as the query, so auto-completed text that
             // is still selected at the end is not searched. For example, "note" typed with "pad"
             // selected searches "note".
-            string curTaskStr = txtInput.Text.Substring(0, txtInput.Text.Length - txtInput.SelectionLength);
-            listBoxShortcuts.Reset(_sourcehub.Process(curTaskStr), Settings.ShowResultCount);
+            string query = txtInput.Text.Substring(0, txtInput.Text.Length - txtInput.SelectionLength);
+            listBoxShortcuts.Reset(_sourcehub.Process(query), Settings.ShowResultCount);
             // scan doesn't return any result
             SelectView(listBoxShortcuts.Items.Count == 0);
         }
